@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace ClickerCore {
+    [System.Serializable]
+    public enum FightResult {
+        TIME_OVER,
+        VICTORY,
+        FIGTING
+    }
+}

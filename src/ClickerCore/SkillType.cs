@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ClickerCore {
+    [System.Serializable]
+    public enum SkillType {
+        TAP,IDLE
+    }
+}
