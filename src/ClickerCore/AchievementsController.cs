@@ -506,13 +506,11 @@ namespace ClickerCore
         }
 
         /// <summary>
-        /// Converts a multiplier into a whole percent, truncating the remainder: 1.3 becomes 30.
-        /// Because 1.1f is a float, a value such as 1.1f can come out as 10 or as 9 depending on
-        /// rounding.
+        /// Converts a multiplier into the nearest whole percent: 1.3 becomes 30.
         /// </summary>
         private static int MultiplierToIncrease(double multiplier)
         {
-            return (int)((multiplier - 1) * 100);
+            return (int)Math.Round((multiplier - 1) * 100);
         }
         private static int IncreaseBetweenMultipliers(double multiplier1, int currentIncrease)
         {

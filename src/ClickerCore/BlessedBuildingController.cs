@@ -145,7 +145,7 @@ namespace ClickerCore
             do
             {
                 building = GetRandomBuilding();
-            } while (building.BuildingType != BuildingType.GENERAL);
+            } while (building.BuildingType != BuildingTypes.GENERAL);
 
             return building;
         }
