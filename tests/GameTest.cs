@@ -24,8 +24,9 @@ namespace ClickerCore.Tests
             GameController.GameState = GameState.PLAY;
             // Bonus factors are static, and the palace's is left as it was by the others.
             new BuildingsController();
-            new BonusesController().CalculateBonusTapMultiplier(BonusType.PALACE);
-            new BonusesController().CalculateBonusIdleMultiplier(BonusType.PALACE);
+            BonusesController bonuses = new BonusesController();
+            bonuses.CalculateBonusTapMultiplier(BonusType.PALACE);
+            bonuses.CalculateBonusIdleMultiplier(BonusType.PALACE);
         }
 
         public void Dispose()
