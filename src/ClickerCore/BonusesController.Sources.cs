@@ -1,6 +1,5 @@
 namespace ClickerCore
 {
-    using System.Linq;
     using UnityEngine;
     using ClickerCore.Model;
 
@@ -37,7 +36,8 @@ namespace ClickerCore
 
         private static Building GetBuildedPalace()
         {
-            return BuildingsController.Buildings.FirstOrDefault(b => b.BuildingType == BuildingTypes.CASTLE && b.Builded);
+            Building palace = BuildingsController.GetBuilding(BuildingTypes.CASTLE);
+            return palace != null && palace.Builded ? palace : null;
         }
     }
 }

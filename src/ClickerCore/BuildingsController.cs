@@ -79,12 +79,12 @@ namespace ClickerCore
             return GetGeneralBuildings().All(b => b.Idle.Level >= level);
         }
 
-        private static Building GetBuilding(BuildingTypes buildingType)
+        internal static Building GetBuilding(BuildingTypes buildingType)
         {
             return buildings.FirstOrDefault(b => b.BuildingType == buildingType);
         }
 
-        private static IEnumerable<Building> GetGeneralBuildings()
+        internal static IEnumerable<Building> GetGeneralBuildings()
         {
             return buildings.Where(b => b.BuildingType == BuildingTypes.GENERAL);
         }

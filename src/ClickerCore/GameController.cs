@@ -120,7 +120,7 @@ namespace ClickerCore
         // Helper methodes
         private static IEnumerable<Building> GetBuildedGeneralBuildings()
         {
-            return BuildingsController.Buildings.Where(b => b.BuildingType == BuildingTypes.GENERAL && b.Builded);
+            return BuildingsController.GetGeneralBuildings().Where(b => b.Builded);
         }
     }
 }
