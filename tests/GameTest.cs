@@ -41,11 +41,13 @@ namespace ClickerCore.Tests
         }
 
         /// <summary>
-        /// The scene's game objects, in the example's order, up to the merchant and the blessing.
+        /// The scene's game objects, in the example's order, up to the merchant and the blessing;
+        /// coin doublers are given once the store has started.
         /// </summary>
-        protected static MerchantController StartScene()
+        protected static MerchantController StartScene(int coinDoublers = 0)
         {
             Add<SoomlaStart>();
+            StoreInventory.GiveItem(SoomlaAssets.COIN_DOUBLER_ID, coinDoublers);
             Add<GameController>();
             MerchantController merchant = Add<MerchantController>();
             Add<BlessedBuildingController>();

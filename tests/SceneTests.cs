@@ -103,6 +103,22 @@ namespace ClickerCore.Tests
         }
 
         [Fact]
+        public void AnOwnedCoinDoublerDoublesTheIncomeBonuses()
+        {
+            StartScene(coinDoublers: 1);
+            Assert.Equal(2, BonusesController.BonusTapMultiplier, 1e-9);
+            Assert.Equal(2, BonusesController.BonusIdleMultiplier, 1e-9);
+            Assert.Equal(10, GameController.BestGoldPerTapwBonus());
+
+            // A scene started without it has the factor back at 1.
+            Engine.Clear();
+            StartScene();
+            Assert.Equal(1, BonusesController.BonusTapMultiplier, 1e-9);
+            Assert.Equal(1, BonusesController.BonusIdleMultiplier, 1e-9);
+            Assert.Equal(5, GameController.BestGoldPerTapwBonus());
+        }
+
+        [Fact]
         public void TheBlessingPicksGeneralBuildingsOnceTheFireStationIsBuilt()
         {
             StartScene();

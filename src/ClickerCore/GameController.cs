@@ -69,6 +69,7 @@ namespace ClickerCore
         private void Start()
         {
             // Runs after every Awake, so the merchant is loaded by now.
+            BonusesController.coinDoublerMultiplier = Soomla.Store.StoreInventory.GetItemBalance(SoomlaAssets.COIN_DOUBLER_ID) > 0 ? 2 : 1;
             bonusesController.CalculateBonusTapMultiplier(BonusType.ALL);
             bonusesController.CalculateBonusIdleMultiplier(BonusType.ALL);
 
