@@ -43,10 +43,10 @@ namespace ClickerCore.Tests
             AchievementsController.CheckAchievements();
 
             Assert.Equal(AchievementMedal.GOLD, Find(AchievementType.BUILDINGS_IDLE_UPGRADE).Medal);
-            Assert.Equal(AchievementMedal.NONE, Find(AchievementType.SOLDIERS_UPGRADE).Medal);
+            Assert.Equal(AchievementMedal.BRONZE, Find(AchievementType.SOLDIERS_UPGRADE).Medal);
             Assert.Equal(AchievementMedal.BRONZE, Find(AchievementType.GENERAL_UPGRADE).Medal);
             Assert.Equal(AchievementMedal.NONE, Find(AchievementType.AREA_CLEARED).Medal);
-            Assert.Equal(1.3f * 1.1f, AchievementsController.AchievementsIdleMultiplier, 1e-6);
+            Assert.Equal(1.3f * 1.1f * 1.1f, AchievementsController.AchievementsIdleMultiplier, 1e-6);
             Assert.Equal(AchievementMedal.GOLD, StorageHelper.LoadAchievements().First(a => a.AchievementType == AchievementType.BUILDINGS_IDLE_UPGRADE).Medal);
 
             foreach (Building building in BuildingsController.Buildings)

@@ -18,7 +18,7 @@ namespace ClickerCore.Tests
             Assert.Equal(23, skill.CalculateCost());
             Assert.Equal(15, skill.CalculatePower());
             Assert.Equal(23, skill.CalculateNextLevelPower());
-            Assert.Equal(-8, skill.CalculateNextLevelPowerGrowth());
+            Assert.Equal(8, skill.CalculateNextLevelPowerGrowth());
             Assert.Equal(1.5, skill.CalculateCurrentLevelMultiplier());
             Assert.Equal(2.25, skill.CalculateNextLevelMultiplier());
             Assert.Equal(0.75f, skill.CalculateNextLevelMultiplierGrowth());
@@ -108,6 +108,10 @@ namespace ClickerCore.Tests
             {
                 Gold.OnMaxCoins -= onMaxCoins;
             }
+
+            Gold capped = new Gold(PrestigeController.MaxCoins);
+            capped.Add(1);
+            Assert.Equal(PrestigeController.MaxCoins, capped.Quantity);
         }
 
         [Fact]
@@ -130,6 +134,17 @@ namespace ClickerCore.Tests
             Assert.Equal(2f, PrestigeController.PrestigeMultiplier);
             Assert.Equal(40000000000000, PrestigeController.MaxCoins);
             Assert.Equal(2, StorageHelper.LoadPrestige().CurrentLevel);
+
+            Prestige last = StorageHelper.LoadPrestige();
+            last.CurrentLevel = 12;
+            last.SavePrestige();
+            prestige = new PrestigeController();
+            prestige.GiveGem(50000);
+            prestige.UpgradePrestige();
+            Assert.Equal(12, StorageHelper.LoadPrestige().CurrentLevel);
+            Assert.Equal(50000, PrestigeController.GetGemsBalance());
+            Assert.Equal(12f, PrestigeController.NextPrestigeMultiplier);
+            new PrestigeController();
         }
 
         [Fact]

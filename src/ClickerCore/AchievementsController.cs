@@ -201,7 +201,7 @@ namespace ClickerCore
             {
                 case AchievementMedal.NONE:
                     {
-                        if (BuildingsController.SoldiersBuilding.Tap.Level > 30 && BuildingsController.SoldiersBuilding.Idle.Level > 30)
+                        if (BuildingsController.SoldiersBuilding.Tap.Level >= 30 && BuildingsController.SoldiersBuilding.Idle.Level >= 30)
                         {
                             UpgradeAchievement(achievement, 1.1f, AchievementMedal.BRONZE);
                         }
@@ -213,7 +213,7 @@ namespace ClickerCore
                     }
                 case AchievementMedal.BRONZE:
                     {
-                        if (BuildingsController.SoldiersBuilding.Tap.Level > 40 && BuildingsController.SoldiersBuilding.Idle.Level > 40)
+                        if (BuildingsController.SoldiersBuilding.Tap.Level >= 40 && BuildingsController.SoldiersBuilding.Idle.Level >= 40)
                         {
                             UpgradeAchievement(achievement, 1.2f, AchievementMedal.SILVER);
                         }
@@ -225,7 +225,7 @@ namespace ClickerCore
                     }
                 case AchievementMedal.SILVER:
                     {
-                        if (BuildingsController.SoldiersBuilding.Tap.Level > 50 && BuildingsController.SoldiersBuilding.Idle.Level > 50)
+                        if (BuildingsController.SoldiersBuilding.Tap.Level >= 50 && BuildingsController.SoldiersBuilding.Idle.Level >= 50)
                         {
                             UpgradeAchievement(achievement, 1.3f, AchievementMedal.GOLD);
                         }

@@ -21,7 +21,7 @@ public class PrestigeController {
     public static int CurrentPrestigeLevelNumber { get { return PrestigeController.currentPrestigeLevelNumber; } }
     public PrestigeLevel CurrentPrestigeLevel { get { return GetCurrentPrestigeLevel(); } }
     public static float PrestigeMultiplier { get { return GetCurrentPrestigeLevel().Multiplier; } }
-    public static float NextPrestigeMultiplier { get { return GetNextPrestigeLevel().Multiplier; } }
+    public static float NextPrestigeMultiplier { get { return (GetNextPrestigeLevel() ?? GetCurrentPrestigeLevel()).Multiplier; } }
     public static long MaxCoins { get { return maxCoins; } }
 
     #endregion
@@ -39,6 +39,8 @@ public class PrestigeController {
     public void UpgradePrestige()
     {
         // This does not check the balance first, so callers must check CanUpgradePrestige.
+        if (GetNextPrestigeLevel() == null)
+            return;
         this.TakeGem(GetUpgradeGemCost());
         Prestige.CurrentLevel++;
         StorageHelper.SavePrestige(PrestigeController.prestige);
@@ -105,7 +107,7 @@ public class PrestigeController {
     public static PrestigeLevel GetNextPrestigeLevel()
     {
         int nextLevel = PrestigeController.prestige.CurrentLevel + 1;
-        // This is null at the last level, so NextPrestigeMultiplier throws there.
+        // This is null at the last level, where NextPrestigeMultiplier gives the current one.
         return PrestigeController.prestige.Levels.FirstOrDefault(l => l.LevelID == nextLevel);
     }
 

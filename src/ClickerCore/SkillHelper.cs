@@ -79,11 +79,10 @@ namespace ClickerCore
         /// This methode calculates the difference between current and next level skill power
         /// </summary>
         /// <param name="skill"></param>
-        /// <returns>difference between current power minus next power</returns>
+        /// <returns>difference between next power minus current power</returns>
         public static long CalculateNextLevelPowerGrowth(this Skill skill)
         {
-            // This is current minus next, so it is negative while power grows.
-            return skill.CalculatePower() - skill.CalculateNextLevelPower();
+            return skill.CalculateNextLevelPower() - skill.CalculatePower();
         }
         #endregion
 

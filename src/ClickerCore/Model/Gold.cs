@@ -30,11 +30,12 @@ namespace ClickerCore.Model
 		public void Add(long quantity)
 		{
 			if(this.quantity < PrestigeController.MaxCoins)
-				this.quantity += quantity;
+				this.quantity = Math.Min(this.quantity + quantity, PrestigeController.MaxCoins);
 			else
 			{
 				this.quantity = PrestigeController.MaxCoins;
-				OnMaxCoins();
+				if (OnMaxCoins != null)
+					OnMaxCoins();
 			}
 		}
 
