@@ -144,7 +144,6 @@ namespace ClickerCore.Tests
             Assert.Equal(12, StorageHelper.LoadPrestige().CurrentLevel);
             Assert.Equal(50000, PrestigeController.GetGemsBalance());
             Assert.Equal(12f, PrestigeController.NextPrestigeMultiplier);
-            new PrestigeController();
         }
 
         [Fact]
