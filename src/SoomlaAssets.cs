@@ -28,7 +28,7 @@ public class SoomlaAssets : IStoreAssets {
 	public static VirtualCurrency GEM_CURRENCY = new VirtualCurrency(
 		"Gems",												// name
 		"Gems currency",									// description
-		"currency_gem"										// item id
+		GEM_CURRENCY_ID										// item id
 	);
 
 	public const string GEM_CURRENCY_ID = "currency_gem";
@@ -39,7 +39,7 @@ public class SoomlaAssets : IStoreAssets {
 		"6 Diamons",											// description
 		SIX_GEMS_PACK_ID, 									// item id
 		6, 													// number of diamonds in the pack
-		"currency_gem",										// the currency associated with this pack
+		GEM_CURRENCY_ID,										// the currency associated with this pack
 		new PurchaseWithMarket(SIX_GEMS_PACK_PRODUCT_ID, 0.99)// purchase type
 	);
 	public const string SIX_GEMS_PACK_ID = "six_gems_pack";
@@ -50,7 +50,7 @@ public class SoomlaAssets : IStoreAssets {
 		"15 Diamonds",
 		FIFTEEN_GEMS_PACK_ID,
 		15,
-		"currency_gem",	
+		GEM_CURRENCY_ID,	
 		new PurchaseWithMarket(FIFTEEN_GEMS_PACK_PRODUCT_ID, 1.99)
 	);
 	public const string FIFTEEN_GEMS_PACK_ID = "fifteen_gems_pack";
@@ -61,7 +61,7 @@ public class SoomlaAssets : IStoreAssets {
 		"40 Diamonds",
 		FOURTY_GEMS_PACK_ID,
 		40,
-		"currency_gem",	
+		GEM_CURRENCY_ID,	
 		new PurchaseWithMarket(FOURTY_GEMS_PACK_PRODUCT_ID, 4.99)
 	);
 	public const string FOURTY_GEMS_PACK_ID = "fourty_gems_pack";
@@ -72,7 +72,7 @@ public class SoomlaAssets : IStoreAssets {
 		"100 Diamonds",
 		HUNDRED_GEMS_PACK_ID,
 		100,
-		"currency_gem",	
+		GEM_CURRENCY_ID,	
 		new PurchaseWithMarket(HUNDRED_GEMS_PACK_PRODUCT_ID, 9.99)
 	);
 	public const string HUNDRED_GEMS_PACK_ID = "hundred_gems_pack";

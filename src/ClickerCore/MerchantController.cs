@@ -182,7 +182,7 @@ namespace ClickerCore
         {
             // Owning a coin_doubler lets the reward be granted without any ad, so no ad needs to
             // be available.
-            if (Soomla.Store.StoreInventory.GetItemBalance("coin_doubler") > 0) return true;
+            if (Soomla.Store.StoreInventory.GetItemBalance(SoomlaAssets.COIN_DOUBLER_ID) > 0) return true;
 
             if (HZIncentivizedAd.IsAvailable())
             {
@@ -200,7 +200,7 @@ namespace ClickerCore
         {
             // This grants the same reward as the completed-ad branch of the listener, so both
             // paths must change together.
-            if (Soomla.Store.StoreInventory.GetItemBalance("coin_doubler") > 0)
+            if (Soomla.Store.StoreInventory.GetItemBalance(SoomlaAssets.COIN_DOUBLER_ID) > 0)
             {
                 if (currentAdType == AdType.Earn)
                     ActionOnGiveEarnedGold(currentEarnGold);

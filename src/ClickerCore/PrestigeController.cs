@@ -85,17 +85,17 @@ public class PrestigeController {
 
     public static int GetGemsBalance()
     {
-        return Soomla.Store.StoreInventory.GetItemBalance("currency_gem");
+        return Soomla.Store.StoreInventory.GetItemBalance(SoomlaAssets.GEM_CURRENCY_ID);
     }
 
     public void GiveGem(int amount)
     {
-        Soomla.Store.StoreInventory.GiveItem("currency_gem", amount);
+        Soomla.Store.StoreInventory.GiveItem(SoomlaAssets.GEM_CURRENCY_ID, amount);
     }
 
     public void TakeGem(int amount)
     {
-        Soomla.Store.StoreInventory.TakeItem("currency_gem", amount);
+        Soomla.Store.StoreInventory.TakeItem(SoomlaAssets.GEM_CURRENCY_ID, amount);
     }
 
     private static PrestigeLevel GetCurrentPrestigeLevel()
