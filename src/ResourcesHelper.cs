@@ -4,8 +4,7 @@ public class ResourcesHelper
 {
     public ResourcesHelper(){}
 	
-	private static string[] soldiers = new string[]{"SimplePeople_RiotCop_Black", 
-        "SimplePeople_RiotCop_Brown", "SimplePeople_RiotCop_White"};
+	private static string[] soldiers = new string[]{soldier1, soldier2, soldier3};
 	
     private const string soldier1 = "SimplePeople_RiotCop_Black";
     private const string soldier2 = "SimplePeople_RiotCop_Brown";
