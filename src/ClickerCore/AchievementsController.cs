@@ -512,9 +512,9 @@ namespace ClickerCore
         {
             return (int)Math.Round((multiplier - 1) * 100);
         }
-        private static int IncreaseBetweenMultipliers(double multiplier1, int currentIncrease)
+        private static int IncreaseBetweenMultipliers(double nextMultiplier, int currentIncrease)
         {
-            return MultiplierToIncrease(multiplier1) - currentIncrease;
+            return MultiplierToIncrease(nextMultiplier) - currentIncrease;
         } 
 
         private void CreateAchievementDisplays()

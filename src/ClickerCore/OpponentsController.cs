@@ -16,10 +16,10 @@ namespace ClickerCore
         public int Quantity { get { return this.Opponents.Quantity; } }
 
         // Variables
-        private ClickerCore.Model.Opponents Opponents;
+        private Opponents Opponents;
 
         // Constructors
-        public OpponentsController(ClickerCore.Model.Opponents opponents)
+        public OpponentsController(Opponents opponents)
         {
             this.SetUpOpponents(opponents);
         }
@@ -35,7 +35,7 @@ namespace ClickerCore
         }
 
         // Helper methodes
-        private void SetUpOpponents(ClickerCore.Model.Opponents opponents)
+        private void SetUpOpponents(Opponents opponents)
         {
             this.Opponents = opponents;
             // The constructor starts at full health, and ResetHealth can restore it later.
