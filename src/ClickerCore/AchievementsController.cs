@@ -185,8 +185,8 @@ namespace ClickerCore
         }
 
         /// <summary>
-        /// The thresholds here are strict, so a level of exactly 30 does not earn bronze; both the
-        /// tap level and the idle level must pass.
+        /// The thresholds are inclusive, so a level of exactly 30 earns bronze; both the tap level
+        /// and the idle level must reach them.
         /// </summary>
         private static void CheckSoldiersUpgradeAchievement()
         {
@@ -258,8 +258,6 @@ namespace ClickerCore
             {
                 case AchievementMedal.NONE:
                     {
-                        // Unlike the soldiers achievement, these thresholds are inclusive, so a
-                        // level of exactly 10 earns bronze.
                         if (BuildingsController.ResearchBuilding.Tap.Level >= 10 && BuildingsController.ResearchBuilding.Idle.Level >= 10)
                         {
                             UpgradeAchievement(achievement, 1.1f, AchievementMedal.BRONZE);
